@@ -10,22 +10,14 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Collections.Generic;
-using ReflectionStudio.Corel.Core.Database;
-using ReflectionStudio.Corel.Core.Personalization;
 using ReflectionStudio.Core;
 using ReflectionStudio.Core.Controls;
 using ReflectionStudio.Core.Helpers;
-using ReflectionStudio.Core.Module;
 using ReflectionStudio.Core.Reports;
-using ReflectionStudio.Core.WorkSpaces;
 using ReflectionStudio.Core.Events;
-using ReflectionStudio.Core.Commands;
 using ReflectionStudio.Core.Database;
-using ReflectionStudio.Core.Modular.Controls;
 using ReflectionStudio.Components.UserControls;
-using ReflectionStudio.Controls.SpreadSheet;
 using Labs.Filtering;
-using Labs.Controls; 
 using System.Threading;
 namespace WPFExcelReport
 {
@@ -63,6 +55,8 @@ namespace WPFExcelReport
 
 		private CollectionViewSource vwABPOS;
 		private DataRow dwUI;
+
+		private DatePicker dateChooser;
 
 		public AB05AV95()
 		{
@@ -150,9 +144,9 @@ namespace WPFExcelReport
                 string strLSNAME1 = this.txtFACTORY.Text.ToString().Trim();
                 if (strLSNAME1.Trim().Length > 0)
                 {
-                    // The factory code gets six zeros prepended and eight characters kept, so
+                    // The factory code gets eight zeros prepended and eight characters kept, so
                     // short inputs are zero-filled to width eight.
-                    dwUI["LSNAME1"] = m_Data.Right("000000" + strLSNAME1, 8);
+                    dwUI["LSNAME1"] = m_Data.Right("00000000" + strLSNAME1, 8);
                 }
                 string startdate = this.gsendstartdate.Text.ToString().Trim();
                 string enddate = this.gsendenddate.Text.ToString().Trim();
@@ -184,13 +178,14 @@ namespace WPFExcelReport
                         {
                             setResult = m_Data.GetABPOSBYABPLFD(dwUI);
                         }
+                        setUI.Merge(setResult);
                     }
                     else
                     {
                         dwUI["WBBTP"] = strLOT;
                         // Lot mode passes setUI by ref so the rows land in the dataset the grid is
-                        // bound to. The other two queries only fill setResult, so the grid rows
-                        // come from setUI either way.
+                        // bound to. The other two queries fill setResult, which is merged into setUI
+                        // above, so the grid rows come from setUI either way.
                         setResult = m_Data.GetABPOSBYLOT(ref setUI, dwUI);
                     }
 

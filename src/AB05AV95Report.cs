@@ -55,15 +55,10 @@ namespace WPFExcelReport
             exAgent.Company = strCompany;
             exAgent.strExcelFile = strExcelFile;
 
-            // Month and day are not zero-padded, so 5 March 2024 gives "202435", the same string
-            // as 3 May... no, 2024-3-5 and 2024-35 collide with e.g. 2024-3-15 vs 2024-31-5 only
-            // in form; names sort unevenly.
-            string strYMD = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString() + System.DateTime.Now.Day.ToString();
+            string strYMD = System.DateTime.Now.ToString("yyyyMMdd");
 
             strFileFolder = "Planning\\后整理\\FB" + strYMD + ".xls";
-            // The sheet is named by the current time with colons removed, so two runs in the same
-            // minute produce the same sheet name.
-            strSheet = System.DateTime.Now.ToShortTimeString().Replace(":", "");
+            strSheet = System.DateTime.Now.ToString("HHmmss");
             exAgent.CreateNewSheet(strFileFolder, strProg, strSheet, "", "");
 
             FillInData(columns, dsSource.Tables["ABPOS"], 2, 1);
