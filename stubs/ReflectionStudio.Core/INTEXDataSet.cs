@@ -1,5 +1,4 @@
 // Stand-in for the host application's typed dataset: table ABPOS with the columns and types of src/ABPOS.sql.
-using System;
 using System.Data;
 
 namespace ReflectionStudio.Core.Database
