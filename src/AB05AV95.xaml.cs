@@ -251,15 +251,13 @@ namespace WPFExcelReport
                 m_DataX.OracleDB = OracleDB;
                 m_DataX.proxy = proxy;
 
-				AB05AV95Report AB05AV95Report2 = new AB05AV95Report(dicParamater);
+				AB05AV95Report report = new AB05AV95Report(dicParamater);
 				// The report reads setUI directly, so it exports whatever the grid currently
 				// holds, including an empty set if no query has run.
-				AB05AV95Report2.dsSource = this.setUI;
+				report.dsSource = this.setUI;
 
-				DExcelAgent exAgent = m_DataX.exAgent;
-
-				AB05AV95Report2.exAgent = exAgent;
-				AB05AV95Report2.WriteExcelReport("EXCEL");
+				report.exAgent = m_DataX.exAgent;
+				report.WriteExcelReport("EXCEL");
 			}
 			catch (Exception ex)
 			{
