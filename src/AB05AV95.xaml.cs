@@ -112,7 +112,7 @@ namespace WPFExcelReport
                 string strLOT = txtLOT.Text.Trim();
                 // The completion flag is sent as "J" when checked and as a single space otherwise,
                 // never as an empty string.
-                if (this.txtERLKZ.IsChecked.Value.ToString() == "True")
+                if (this.txtERLKZ.IsChecked.Value)
                 {
                     dwUI["ABPERLKZ"] = "J";
                 }
@@ -140,16 +140,16 @@ namespace WPFExcelReport
                 }
                 // The query always asks for ABPZUGET "0"; there is no input field for it.
                 dwUI["ABPZUGET"] = "0";
-                dwUI["ABPART"] = this.txtArticle.Text.ToString().Trim();
-                string strLSNAME1 = this.txtFACTORY.Text.ToString().Trim();
+                dwUI["ABPART"] = this.txtArticle.Text.Trim();
+                string strLSNAME1 = this.txtFACTORY.Text.Trim();
                 if (strLSNAME1.Trim().Length > 0)
                 {
                     // The factory code gets eight zeros prepended and eight characters kept, so
                     // short inputs are zero-filled to width eight.
                     dwUI["LSNAME1"] = m_Data.Right("00000000" + strLSNAME1, 8);
                 }
-                string startdate = this.gsendstartdate.Text.ToString().Trim();
-                string enddate = this.gsendenddate.Text.ToString().Trim();
+                string startdate = this.gsendstartdate.Text.Trim();
+                string enddate = this.gsendenddate.Text.Trim();
                 // An empty bound falls back to a date far outside real data, so leaving a date
                 // blank means no limit on that side. The values are yyyyMMdd strings.
                 if (startdate == "")
@@ -168,7 +168,7 @@ namespace WPFExcelReport
               
                     // Without lot mode, an empty running number selects the broad query and a
                     // given number selects the keyed one.
-                    if (txtBYLOT.IsChecked.ToString() == "False")
+                    if (txtBYLOT.IsChecked == false)
                     {
                         if (strLFD == "")
                         {
